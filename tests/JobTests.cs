@@ -14,13 +14,16 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
     /// </summary>
     public class JobTests
     {
-        private static void AssertIdle(Session s)
+        /// <summary>
+        /// Idle: the choice and Start open, Stop closed, the live view hidden; receiving the reverse.
+        /// </summary>
+        private static void AssertIdle(Session s, bool idle = true)
         {
-            Assert.True(Find<Control>(s.Form, "DeviceComboListControl").Enabled);
-            Assert.True(Find<Control>(s.Form, "MainAutoSaveControl").Enabled);
-            Assert.True(Find<Button>(s.Form, "StartButton").Enabled);
-            Assert.False(Find<Button>(s.Form, "StopButton").Enabled);
-            Assert.False(Find<Control>(s.Form, "MainBindataGroupControl").Visible);
+            Assert.Equal(idle, Find<Control>(s.Form, "DeviceComboListControl").Enabled);
+            Assert.Equal(idle, Find<Control>(s.Form, "MainAutoSaveControl").Enabled);
+            Assert.Equal(idle, Find<Button>(s.Form, "StartButton").Enabled);
+            Assert.Equal(!idle, Find<Button>(s.Form, "StopButton").Enabled);
+            Assert.Equal(!idle, Find<Control>(s.Form, "MainBindataGroupControl").Visible);
         }
 
         [Fact]
@@ -57,11 +60,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
                 s.Start();
 
                 Assert.Equal("Receiving", s.Status);
-                Assert.False(Find<Control>(s.Form, "DeviceComboListControl").Enabled);
-                Assert.False(Find<Control>(s.Form, "MainAutoSaveControl").Enabled);
-                Assert.False(Find<Button>(s.Form, "StartButton").Enabled);
-                Assert.True(Find<Button>(s.Form, "StopButton").Enabled);
-                Assert.True(Find<Control>(s.Form, "MainBindataGroupControl").Visible);
+                AssertIdle(s, idle: false);
             }
         }
 

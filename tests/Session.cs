@@ -93,9 +93,9 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
         }
 
         // Reports as the README lays them out: polling index, source, frame index, type, payload.
-        public static string Touch(DeviceID source, byte frame, params byte[] runs) => Report(source, frame, PollingType.Touch, Code(PollingType.Touch, runs).Data.ProcessedImageCodeTouch.SequentialData);
+        public static string Touch(DeviceID source, byte frame, params byte[] runs) => Report(source, frame, PollingType.Touch, CodeBytes(runs));
 
-        public static string PenPoint(DeviceID source, byte frame, params byte[] runs) => Report(source, frame, PollingType.PenPoint, Code(PollingType.Touch, runs).Data.ProcessedImageCodeTouch.SequentialData);
+        public static string PenPoint(DeviceID source, byte frame, params byte[] runs) => Report(source, frame, PollingType.PenPoint, CodeBytes(runs));
 
         public static string PenStatus(DeviceID source, byte frame, PenState state, EnumStylusFlag flags, ushort pressure, byte battery, EnumExtensionButton keys, uint color)
         {
@@ -112,9 +112,12 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
         public static PollingData Code(byte type, params byte[] runs)
         {
             PollingData data = new PollingData { Type = type };
-            data.Data.ProcessedImageCodeTouch = new ProcessedImageCode { CodeLength = runs.Length + 2, SequentialData = new byte[] { (byte)(runs.Length + 2), 0 }.Concat(runs).ToArray() };
+            data.Data.ProcessedImageCodeTouch = new ProcessedImageCode { CodeLength = runs.Length + 2, SequentialData = CodeBytes(runs) };
             return data;
         }
+
+        // The code's two header bytes, its length and a reserved one, then the runs.
+        private static byte[] CodeBytes(byte[] runs) => new byte[] { (byte)(runs.Length + 2), 0 }.Concat(runs).ToArray();
 
         public static PollingData Pen(PenState state, ushort pressure, uint color)
         {
