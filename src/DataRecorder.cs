@@ -115,7 +115,8 @@ namespace Gardenor.Otd.Client.BinaryMonitor
 
 
         /// <summary>
-        /// Reopening drops any writer still open; the header is written before any frame row.
+        /// Reopening drops any writer still open and appends to the file, so no earlier session is
+        /// lost; the header is written before any frame row.
         /// </summary>
         public void Open(List<DeviceID> deviceID)
         {
@@ -125,15 +126,16 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                 this.streamWriter = null;
             }
 
-            this.streamWriter = new StreamWriter(this.filename);
+            this.streamWriter = new StreamWriter(this.filename, true);
 
             this.streamWriter.WriteLine(String.Format("Product: {0}", Application.ProductName));
             this.streamWriter.WriteLine(String.Format("Version: {0}", Application.ProductVersion));
             this.streamWriter.WriteLine(String.Format("Date time: {0}", DateTime.Now));
 
             StringBuilder s = new StringBuilder();
-            foreach (DeviceID did in deviceID)
-                s.AppendFormat("{0},", did.ToString());
+            if (deviceID != null)
+                foreach (DeviceID did in deviceID)
+                    s.AppendFormat("{0},", did.ToString());
             this.streamWriter.WriteLine("Include: {0}", s.ToString().TrimEnd(','));
 
             this.streamWriter.WriteLine();
@@ -185,7 +187,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             this.streamWriter.WriteLine(DataRecorder.Format, DateTime.Now.ToString("HH:mm:ss.ffff"), deviceId, frameIndex.ToString("X2"), cc);
 
             // Only devices named at Open are checked for lost frames.
-            if (tracer.ContainsKey(deviceId))
+            if (tracer != null && tracer.ContainsKey(deviceId))
             {
                 if (!tracer[deviceId].SetIndex(frameIndex))
                 {
@@ -271,7 +273,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
 
             s.AppendFormat("{0}", code.State);
             if (code.State == PenState.Normal)
-                s.AppendFormat(", {0}, #{1,8:X8}", code.Stylus.Pressure, code.ColorArgb, code.BatteryStrength);
+                s.AppendFormat(", {0}, #{1,8:X8}, {2}", code.Stylus.Pressure, code.ColorArgb, code.BatteryStrength);
 
             return s;
         }

@@ -170,12 +170,14 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             {
                 this.ShowError(ex.Message, true);
 
-                // Cleanup and the status reset run on the UI thread; a failed dispose is ignored
-                // so the status is always reset.
+                // Cleanup and the status reset run on the UI thread; a failed close or dispose is
+                // ignored so the status is always reset.
                 this.BeginInvoke((MethodInvoker)delegate()
                 {
                     try
                     {
+                        foreach (IDataReceiver dr in this.dataReceiver)
+                            dr.Close();
                         this.deviceManager.Dispose();
                     }
                     catch { }
@@ -265,7 +267,8 @@ namespace Gardenor.Otd.Client.BinaryMonitor
         #endregion
 
         /// <summary>
-        /// Shuts the device down on close in the same order as StopReceiving, ignoring any failure.
+        /// Shuts the device down and closes the receivers on close in the same order as
+        /// StopReceiving, ignoring any failure.
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -278,6 +281,9 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                     this.deviceManager.Dispose();
 
                     this.deviceManager = null;
+
+                    foreach (IDataReceiver dr in this.dataReceiver)
+                        dr.Close();
                 }
                 catch { }
             }

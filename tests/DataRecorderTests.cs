@@ -56,8 +56,26 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
 
             Assert.EndsWith(" -4" + new string('-', 78), rows[0]);
             Assert.EndsWith(" 8" + new string('=', 79), rows[1]);
-            Assert.EndsWith(" Normal, 512, #0000FF00", rows[2]);
+            Assert.EndsWith(" Normal, 512, #0000FF00, 0", rows[2]);
             Assert.EndsWith(" NoPen", rows[3]);
+        }
+
+        [Fact]
+        public void Reopen_KeepsTheEarlierSession()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            DataRecorder recorder = new DataRecorder(file);
+            for (byte index = 0; index < 2; index++)
+            {
+                recorder.Open(new List<DeviceID> { DeviceID.Fcb0 });
+                recorder.SetValue(0, DeviceID.Fcb0, index, Code(PollingType.Touch, 0x0D));
+                recorder.Close();
+            }
+
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+            Assert.Equal(2, lines.Count(l => l.StartsWith("Product: ")));
+            Assert.Equal(2, lines.Count(l => l.Contains(" Fcb0 ")));
         }
     }
 }

@@ -169,11 +169,13 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
         {
             using (Session s = new Session(Enumerable.Range(0, 100).Select(i => Touch(DeviceID.Fcb0, (byte)i, 0x0D)).ToArray()))
             {
-                s.Start();
+                s.Start(log: true);
                 s.Form.Close();
 
                 Assert.True(s.Form.IsDisposed);
                 Assert.Null(s.Device);
+                // The log is flushed and closed with the device.
+                Assert.Matches(@" Fcb0 +[0-9A-F]{2} +4-+ *$", File.ReadAllLines(Directory.GetFiles(s.LogFolder).Single()).Last());
             }
         }
 
