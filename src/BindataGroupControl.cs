@@ -94,7 +94,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                                     // by the first row.
                                     if (flowLayoutPanelMain.Controls.Count != 0)
                                     {
-                                        fcbControl.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+                                        fcbControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                                     }
                                     fcbControl.TextBackColor = Color.FromArgb(128, 128, 255);
                                     fcbControl.TextForeColor = SystemColors.ControlText;
@@ -126,7 +126,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                                     penControl.TabIndex = i;
                                     if (flowLayoutPanelMain.Controls.Count != 0)
                                     {
-                                        penControl.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+                                        penControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                                     }
                                     penControl.Text = data[i].ToString();
                                     flowLayoutPanelMain.Controls.Add(penControl);
@@ -165,9 +165,9 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                     fcbs[deviceId].SetCode(data.Data.ProcessedImageCodeTouch, data.Type, now);
                 }
 
-                // Pen rows take only polling data of type 2; touch rows take every type and
+                // Pen rows take only pen-status polling data; touch rows take every type and
                 // receive it alongside the code.
-                if (pens.ContainsKey(deviceId) && data.Type == 2)
+                if (pens.ContainsKey(deviceId) && data.Type == PollingType.PenStatus)
                 {
                     pens[deviceId].SetCode(data.Data.PenDockStatus, now);
                 }
