@@ -164,7 +164,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                 this.deviceManager.SetTouchScreenDataMode(TouchScreenDataMode.NonProcessedImageCodeReport);
                 this.deviceManager.SetTouchScreenWorkingMode(TouchScreenWorkingMode.StrokeImage);
 
-                this.deviceManager.ReceiveDiagnosis += this.deviceManager_ReceiveRawdata;
+                this.deviceManager.ReceiveDiagnosis += this.deviceManager_ReceiveDiagnosis;
             }
             catch (Exception ex)
             {
@@ -191,7 +191,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
         /// Runs on the device manager's callback, not the UI thread; every receiver gets each
         /// frame.
         /// </summary>
-        private void deviceManager_ReceiveRawdata(ReportDiagnosisData data)
+        private void deviceManager_ReceiveDiagnosis(ReportDiagnosisData data)
         {
             if (data.Data == null)
                 return;
@@ -232,7 +232,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                     {
                         // Unsubscribing first stops frames from arriving while the device is being
                         // shut down.
-                        this.deviceManager.ReceiveDiagnosis -= this.deviceManager_ReceiveRawdata;
+                        this.deviceManager.ReceiveDiagnosis -= this.deviceManager_ReceiveDiagnosis;
                         this.deviceManager.SetTouchScreenDataMode(TouchScreenDataMode.Close);
                         this.deviceManager.Dispose();
 
@@ -276,7 +276,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             {
                 try
                 {
-                    this.deviceManager.ReceiveDiagnosis -= this.deviceManager_ReceiveRawdata;
+                    this.deviceManager.ReceiveDiagnosis -= this.deviceManager_ReceiveDiagnosis;
                     this.deviceManager.SetTouchScreenDataMode(TouchScreenDataMode.Close);
                     this.deviceManager.Dispose();
 
