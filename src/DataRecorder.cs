@@ -34,18 +34,18 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                 {
                     // Wraps modulo 256, so a frame index going from 0xFF to 0x00 gives a step of
                     // 1, not a negative one.
-                    byte detal = (byte)(index - this.index);
+                    byte step = (byte)(index - this.index);
                     this.index = index;
                     // A step larger than the smallest step seen so far counts as a lost frame;
                     // e.g. after steps of 1, going from 0x10 to 0x13 gives 3 and returns false.
-                    if (detal > this.delta)
+                    if (step > this.delta)
                         return false;
                     else
                     {
                         // A repeated index gives a step of 0, which is accepted but never lowers
                         // the expected step.
-                        if (detal > 0)
-                            this.delta = detal;
+                        if (step > 0)
+                            this.delta = step;
                         return true;
                     }
                 }
@@ -59,8 +59,8 @@ namespace Gardenor.Otd.Client.BinaryMonitor
         private const Int32 IMAGE_WIDTH = 640;
         private const Int32 CHAR_CAPACITY = 8;
 
-        private const string FillString0 = "-12345678";
-        private const string FillString1 = "=12345678";
+        private const string TouchFillString = "-12345678";
+        private const string PenPointFillString = "=12345678";
 
         private readonly string filename;
         private StreamWriter streamWriter;
@@ -166,25 +166,25 @@ namespace Gardenor.Otd.Client.BinaryMonitor
 
         public void SetValue(byte pollingIndex, DeviceID deviceId, byte frameIndex, PollingData data)
         {
-            StringBuilder cc = null;
+            StringBuilder text = null;
 
             switch (data.Type)
             {
                 case PollingType.Touch:
-                    cc = DataRecorder.GetString0(data.Data.ProcessedImageCodeTouch);
+                    text = DataRecorder.GetTouchString(data.Data.ProcessedImageCodeTouch);
                     break;
 
                 case PollingType.PenPoint:
-                    cc = DataRecorder.GetString1(data.Data.ProcessedImageCodePen);
+                    text = DataRecorder.GetPenPointString(data.Data.ProcessedImageCodePen);
                     break;
 
                 case PollingType.PenStatus:
-                    cc = DataRecorder.GetString(data.Data.PenDockStatus);
+                    text = DataRecorder.GetPenStatusString(data.Data.PenDockStatus);
                     break;
             }
 
             // Time is to a ten-thousandth of a second and the frame index is two hex digits.
-            this.streamWriter.WriteLine(DataRecorder.Format, DateTime.Now.ToString("HH:mm:ss.ffff"), deviceId, frameIndex.ToString("X2"), cc);
+            this.streamWriter.WriteLine(DataRecorder.Format, DateTime.Now.ToString("HH:mm:ss.ffff"), deviceId, frameIndex.ToString("X2"), text);
 
             // Only devices named at Open are checked for lost frames.
             if (tracer != null && tracer.ContainsKey(deviceId))
@@ -197,7 +197,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             }
         }
 
-        private static StringBuilder GetString0(ProcessedImageCode code)
+        private static StringBuilder GetTouchString(ProcessedImageCode code)
         {
             byte[] imageData = new byte[IMAGE_WIDTH];
             Int32 beginIndex = 0;
@@ -229,12 +229,12 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                         value++;
                 }
                 // Index 0 gives '-' for an empty cell and 1 to 8 give the set count as a digit.
-                s.Append(DataRecorder.FillString0[value]);
+                s.Append(DataRecorder.TouchFillString[value]);
             }
             return s;
         }
 
-        private static StringBuilder GetString1(ProcessedImageCode code)
+        private static StringBuilder GetPenPointString(ProcessedImageCode code)
         {
             byte[] imageData = new byte[IMAGE_WIDTH];
             Int32 beginIndex = 0;
@@ -262,18 +262,18 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                 }
                 // Same as the touch row, except an empty cell shows '=' so pen rows read apart
                 // from touch rows.
-                s.Append(DataRecorder.FillString1[value]);
+                s.Append(DataRecorder.PenPointFillString[value]);
             }
             return s;
         }
 
-        private static StringBuilder GetString(PenDockStatus code)
+        private static StringBuilder GetPenStatusString(PenDockStatus status)
         {
             StringBuilder s = new StringBuilder();
 
-            s.AppendFormat("{0}", code.State);
-            if (code.State == PenState.Normal)
-                s.AppendFormat(", {0}, #{1,8:X8}, {2}", code.Stylus.Pressure, code.ColorArgb, code.BatteryStrength);
+            s.AppendFormat("{0}", status.State);
+            if (status.State == PenState.Normal)
+                s.AppendFormat(", {0}, #{1,8:X8}, {2}", status.Stylus.Pressure, status.ColorArgb, status.BatteryStrength);
 
             return s;
         }
