@@ -35,7 +35,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             this.labelPressure = new System.Windows.Forms.Label();
             this.colorImagePanel = new Gardenor.Common.Controls.ImagePaint();
             this.labelBatteryStrength = new System.Windows.Forms.Label();
-            this.labelBattertStrengthValue = new System.Windows.Forms.Label();
+            this.labelBatteryStrengthValue = new System.Windows.Forms.Label();
             this.ContainerPanel = new System.Windows.Forms.Panel();
             this.Key0Label = new System.Windows.Forms.Label();
             this.Key1Label = new System.Windows.Forms.Label();
@@ -105,16 +105,16 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             this.labelBatteryStrength.Text = "Battery strength:";
             this.labelBatteryStrength.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // labelBattertStrengthValue
+            // labelBatteryStrengthValue
             // 
-            this.labelBattertStrengthValue.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.labelBatteryStrengthValue.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelBattertStrengthValue.Location = new System.Drawing.Point(571, 0);
-            this.labelBattertStrengthValue.Name = "labelBattertStrengthValue";
-            this.labelBattertStrengthValue.Size = new System.Drawing.Size(34, 20);
-            this.labelBattertStrengthValue.TabIndex = 9;
-            this.labelBattertStrengthValue.Text = "N/A";
-            this.labelBattertStrengthValue.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelBatteryStrengthValue.Location = new System.Drawing.Point(571, 0);
+            this.labelBatteryStrengthValue.Name = "labelBatteryStrengthValue";
+            this.labelBatteryStrengthValue.Size = new System.Drawing.Size(34, 20);
+            this.labelBatteryStrengthValue.TabIndex = 9;
+            this.labelBatteryStrengthValue.Text = "N/A";
+            this.labelBatteryStrengthValue.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // ContainerPanel
             // 
@@ -128,7 +128,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             this.ContainerPanel.Controls.Add(this.KeyWinLabel);
             this.ContainerPanel.Controls.Add(this.labelPressure);
             this.ContainerPanel.Controls.Add(this.colorImagePanel);
-            this.ContainerPanel.Controls.Add(this.labelBattertStrengthValue);
+            this.ContainerPanel.Controls.Add(this.labelBatteryStrengthValue);
             this.ContainerPanel.Controls.Add(this.labelBatteryStrength);
             this.ContainerPanel.Location = new System.Drawing.Point(78, 0);
             this.ContainerPanel.Margin = new System.Windows.Forms.Padding(0);
@@ -217,7 +217,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
         private System.Windows.Forms.Label labelPressure;
         private Gardenor.Common.Controls.ImagePaint colorImagePanel;
         private System.Windows.Forms.Label labelBatteryStrength;
-        private System.Windows.Forms.Label labelBattertStrengthValue;
+        private System.Windows.Forms.Label labelBatteryStrengthValue;
         private System.Windows.Forms.Panel ContainerPanel;
         private System.Windows.Forms.Label KeyWinLabel;
         private System.Windows.Forms.Label Key0Label;

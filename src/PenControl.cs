@@ -22,7 +22,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
             FpsTimer.Start();
         }
 
-        #region propertues
+        #region properties
 
         /// <summary>
         /// Frames are counted for every status, connected or not.
@@ -44,7 +44,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                 idLabel.Text = value;
             }
         }
-        #endregion propertues
+        #endregion properties
 
         #region methods
 
@@ -69,7 +69,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor
                         Key0Label.Enabled = ((_value.ExtensionButton & EnumExtensionButton.Key0) == EnumExtensionButton.Key0);
 
                         labelPressure.Text = _value.Stylus.Pressure.ToString();
-                        labelBattertStrengthValue.Text = value.BatteryStrength.ToString();
+                        labelBatteryStrengthValue.Text = value.BatteryStrength.ToString();
 
                         // Setting the top byte forces full opacity whatever alpha is sent; for
                         // example 0x00FF0000 becomes 0xFFFF0000, opaque red. unchecked lets the

@@ -103,7 +103,7 @@ namespace Gardenor.Otd.Client.BinaryMonitor.Tests
 
                 Assert.Equal("Pen0", row.Text);
                 Assert.Equal("321", Find<Label>(row, "labelPressure").Text);
-                Assert.Equal("77", Find<Label>(row, "labelBattertStrengthValue").Text);
+                Assert.Equal("77", Find<Label>(row, "labelBatteryStrengthValue").Text);
                 Assert.Equal(new[] { true, false, true, false, true, false },
                     new[] { "KeyWinLabel", "KeyEraserLabel", "Key0Label", "Key1Label", "Key2Label", "Key3Label" }.Select(n => Find<Label>(row, n).Enabled));
                 Assert.Equal(Color.Lime.ToArgb(), Find<Control>(row, "colorImagePanel").BackColor.ToArgb());
